@@ -35,7 +35,7 @@ namespace Valratra.Utils
     void OnEnable()
     {
       // Untagged tweens play whenever enabled; tagged ones wait for a TweenerAnimator.
-      if(_tag == TweenerTags.NONE)
+      if(_tag == TweenerTags.PLAY_ON_ENABLE)
         Play();
     }
     public void Play(Action OnFinishedAction = null)

@@ -17,12 +17,12 @@ namespace Valratra.Utils
     void Awake()
     {
       _tweenLists = new Dictionary<int, List<Tweener>>();
-      // Only these tags get lists; tweens with any other tag, NONE included, are not registered.
+      // Only these tags get lists; tweens with any other tag, PLAY_ON_ENABLE included, are not registered.
       _tweenLists.Add((int)TweenerTags.PANEL_OPEN, new List<Tweener>());
       _tweenLists.Add((int)TweenerTags.PANEL_CLOSE, new List<Tweener>());
-      _tweenLists.Add((int)TweenerTags.HOVER, new List<Tweener>());
-      _tweenLists.Add((int)TweenerTags.HIT, new List<Tweener>());
-      _tweenLists.Add((int)TweenerTags.DIE, new List<Tweener>());
+      _tweenLists.Add((int)TweenerTags.CUSTOM_ENTER, new List<Tweener>());
+      _tweenLists.Add((int)TweenerTags.CUSTOM_EXIT, new List<Tweener>());
+      _tweenLists.Add((int)TweenerTags.CUSTOM_1, new List<Tweener>());
 
       Tweener[] tweeners = GetComponentsInChildren<Tweener>();
 

@@ -38,12 +38,14 @@ namespace Valratra.Games.ZigZag
             // Clearing first keeps a second activation from adding each click handler twice.
             DeactivateControls();
 
+            _continueButton.OnClick += OnContinueButtonClick;
             _goToMainMenuButton.OnClick += OnGoToMainMenuButtonClick;
             _rewardButton.OnClick += RewardButtonClick;
         }
 
         protected override void DeactivateControls()
         {
+            _continueButton.OnClick -= OnContinueButtonClick;
             _goToMainMenuButton.OnClick -= OnGoToMainMenuButtonClick;
             _rewardButton.OnClick -= RewardButtonClick;
 
@@ -108,6 +110,20 @@ namespace Valratra.Games.ZigZag
         }
 
         #endregion
+
+        /// <summary>
+        /// The run goes on from where it ended, so the in-game panel reopens over the same track.
+        /// </summary>
+        private void OnContinueButtonClick()
+        {
+            GameManager.Instance.ContinueGame();
+
+            GameCanvas.Instance.PanelGame.Open();
+
+            AudioController.Instance.PlayButtonSound();
+
+            Close();
+        }
 
         private void OnGoToMainMenuButtonClick()
         {

@@ -5,10 +5,13 @@ namespace Valratra.ThirdParties.GameServices
     public class GameServicesFactory
     {
         /// <summary>
-        /// Returns null on any platform other than iOS and Android, the editor included.
+        /// Returns the Editor backend in the editor, and null on any other platform than iOS and
+        /// Android.
         /// </summary>
         public static GameServicesObject InitGameServicesObject() {
-            if (Application.platform == RuntimePlatform.IPhonePlayer) {
+            if (Application.isEditor) {
+                return new GameServicesObjectEditor ();
+            } else if (Application.platform == RuntimePlatform.IPhonePlayer) {
                 return new GameServicesObjectIOS ();
             } else if (Application.platform == RuntimePlatform.Android) {
                 return new GameServicesObjectAndroid ();

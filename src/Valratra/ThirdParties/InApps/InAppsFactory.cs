@@ -10,7 +10,10 @@ namespace Valratra.ThirdParties.InApps {
 		/// Obtain the corresponding API based on the current platform.
 		/// </summary>
 		public static InAppsObject InitInAppsObject() {
-			// Other platforms, including the editor, get null here.
+			// The editor gets the store-free backend; platforms other than iOS and Android get null.
+			if (Application.isEditor) {
+				return new InAppsObjectEditor ();
+			}
 			if (Application.platform == RuntimePlatform.IPhonePlayer) {
 				return new InAppsObjectIOS ();
 			}
