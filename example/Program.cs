@@ -79,6 +79,8 @@ namespace ZigZag.Example
                 Console.WriteLine(text.name + ": " + text.text + Tint(text.color));
             foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>())
                 Console.WriteLine(image.name + ": [" + image.sprite?.name + "]");
+            foreach (CharacterShopData hero in UnityEngine.Object.FindObjectsOfType<CharacterShopData>())
+                Console.WriteLine("hero: " + hero.Name);
             foreach (PlayerController player in UnityEngine.Object.FindObjectsOfType<PlayerController>())
                 Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "player: x {0:0.00} z {1:0.00}", player.transform.position.x, player.transform.position.z));
             Console.WriteLine("--");

@@ -100,11 +100,14 @@ namespace ZigZag.Tests
         [Fact]
         public void ARewardedVideoGivesGemsPerAd()
         {
-            string[] screens = Run("ZigZag", PlayAndHitObstacle + "click Reward\n");
+            string[] screens = Run("ZigZag", PlayAndHitObstacle + "click Reward\nclick Continue\nwait 2\nclick TapArea\nwait 2\n");
             Assert.Contains("RewardGems: +10\n", screens[5]);
             Assert.Contains("[ads] rewarded video shown", screens[6]);
             Assert.Contains("GameOverGems: 10\n", screens[6]);
             Assert.DoesNotContain("RewardGems", screens[6]);
+            // The next video was fetched: the second game over offers it again.
+            Assert.Contains("panel: PanelGameOver", screens[10]);
+            Assert.Contains("RewardGems: +10\n", screens[10]);
         }
 
         [Fact]
@@ -132,8 +135,10 @@ namespace ZigZag.Tests
         public void ShopBrowsesBuysAndUsesHeroes()
         {
             string[] screens = Run("ZigZag", "click Shop\nclick Left\nclick Right\nclick Right\nclick Buy\nclick Back\n" + PlayAndHitObstacle
-                + "click Reward\nclick MainMenu\nclick Shop\nclick Right\nclick Buy\nclick Left\nclick Buy\n");
+                + "click Reward\nclick MainMenu\nclick Shop\nclick Right\nclick Buy\nclick Left\nclick Buy\nclick Right\nclick Back\nwait 0.5\n");
             Assert.Contains("BuyLabel: IN USE #FFFFFF7F", screens[1]);
+            Assert.Contains("hero: Runner", screens[1]);
+            Assert.Contains("hero: Robot", screens[2]);
             Assert.Contains("Price: 15 #FF0000FF", screens[2]);
             Assert.Contains("PriceGem: [Gem]", screens[2]);
             Assert.Contains("BuyLabel: IN USE", screens[3]);
@@ -143,6 +148,9 @@ namespace ZigZag.Tests
             Assert.Contains("ShopGems: 5\nBuyLabel: IN USE", screens[16]);
             Assert.Contains("BuyLabel: USE\n", screens[17]);
             Assert.Contains("BuyLabel: IN USE", screens[18]);
+            Assert.Contains("hero: Ninja", screens[19]);
+            // Leaving the shop shows the hero in use again.
+            Assert.Contains("hero: Runner", screens[21]);
         }
 
         [Fact]
