@@ -75,7 +75,10 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class InterstitialAd
+    /// <summary>
+    /// What the interstitial and the rewarded video share: loaded at once, ready until shown.
+    /// </summary>
+    public abstract class FullScreenAd
     {
         bool _loaded;
 
@@ -85,70 +88,64 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
+        protected void Load()
+        {
+            _loaded = true;
+            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool IsLoaded()
+        {
+            return _loaded;
+        }
+
+        protected void Show(string shown, Action watched)
+        {
+            if (!_loaded)
+                return;
+            _loaded = false;
+            Debug.Log("[ads] " + shown + " shown");
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            watched();
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public class InterstitialAd : FullScreenAd
+    {
         public InterstitialAd(string adUnitId)
         {
         }
 
         public void LoadAd(AdRequest request)
         {
-            _loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
-
-        public bool IsLoaded()
-        {
-            return _loaded;
+            Load();
         }
 
         public void Show()
         {
-            if (!_loaded)
-                return;
-            _loaded = false;
-            Debug.Log("[ads] interstitial shown");
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            Show("interstitial", () => { });
         }
 
         public void Destroy()
         {
-            _loaded = false;
         }
     }
 
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : FullScreenAd
     {
-        bool _loaded;
-
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
 
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<Reward> OnAdRewarded;
-        public event EventHandler<EventArgs> OnAdClosed;
-        public event EventHandler<EventArgs> OnAdLeavingApplication;
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            _loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
-
-        public bool IsLoaded()
-        {
-            return _loaded;
+            Load();
         }
 
         public void Show()
         {
-            if (!_loaded)
-                return;
-            _loaded = false;
-            Debug.Log("[ads] rewarded video shown");
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            Show("rewarded video", () => OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 }));
         }
     }
 }
