@@ -22,7 +22,8 @@ namespace ZigZag.Tests
 
         public PaidGameRun()
         {
-            RuleTests.UseTemporaryHome();
+            // The saves of every test in this process go to a folder of their own.
+            Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory().FullName);
             TextWriter console = Console.Out;
             StringWriter output = new StringWriter();
             UnityPurchasing.PaymentsAccepted = true;
@@ -54,15 +55,6 @@ namespace ZigZag.Tests
         public RuleTests(PaidGameRun run)
         {
             _run = run;
-        }
-
-        public static void UseTemporaryHome()
-        {
-            if (Application.identifier == null)
-            {
-                Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory().FullName);
-                Application.identifier = "com.valratra.games.zigzag";
-            }
         }
 
         public class Record
@@ -122,7 +114,6 @@ namespace ZigZag.Tests
         [Fact]
         public void JsonSerializationSavesEncryptedLoadsAndDeletes()
         {
-            UseTemporaryHome();
             JsonSerialization.SaveJSON(new Record { Number = 7, Flags = { true, false } });
             Assert.DoesNotContain("Number", PlayerPrefs.GetString(Application.identifier));
             Record loaded = JsonSerialization.LoadJSON<Record>();
@@ -136,7 +127,6 @@ namespace ZigZag.Tests
         [Fact]
         public void BinarySerializationSavesLoadsSurvivesBadTextAndDeletes()
         {
-            UseTemporaryHome();
             string path = Application.persistentDataPath + "/playerInfo.dat";
             BinarySerialization.SaveBinary(new Record { Number = 3 });
             Assert.Equal(3, BinarySerialization.LoadBinary<Record>().Number);
