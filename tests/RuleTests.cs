@@ -161,6 +161,18 @@ namespace ZigZag.Tests
             int emptyFinished = 0;
             animator.Play(TweenerTags.PANEL_CLOSE, () => emptyFinished++);
             Assert.Equal(1, emptyFinished);
+
+            int unregisteredFinished = 0;
+            animator.Reset(TweenerTags.PLAY_ON_ENABLE);
+            animator.Play(TweenerTags.PLAY_ON_ENABLE, () => unregisteredFinished++);
+            Assert.Equal(1, unregisteredFinished);
+
+            int replayedFinished = 0;
+            animator.Play(TweenerTags.PANEL_OPEN, () => replayedFinished++);
+            Frames(0.1f);
+            animator.Play(TweenerTags.PANEL_OPEN, () => replayedFinished++);
+            Frames(0.4f);
+            Assert.Equal(1, replayedFinished);
         }
 
         static void Scale(GameObject target, float duration)

@@ -46,10 +46,12 @@ namespace GoogleMobileAds.Api
     }
 
     /// <summary>
-    /// Shows itself once loaded.
+    /// Shows itself once loaded, unless hidden; a hidden banner stays hidden until Show.
     /// </summary>
     public class BannerView
     {
+        bool _hidden;
+
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
@@ -62,11 +64,18 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            Debug.Log("[ads] banner shown");
+            if (!_hidden)
+                Debug.Log("[ads] banner shown");
+        }
+
+        public void Show()
+        {
+            _hidden = false;
         }
 
         public void Hide()
         {
+            _hidden = true;
             Debug.Log("[ads] banner hidden");
         }
 

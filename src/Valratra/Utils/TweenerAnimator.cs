@@ -39,11 +39,13 @@ namespace Valratra.Utils
     }
     public void Play(TweenerTags tagToPlay, Action OnFinishedAction = null)
     {
-      _playingList = GetTweenerList(tagToPlay);
+      List<Tweener> playingList = GetTweenerList(tagToPlay);
+      _playingList = playingList;
       _onFinishedAction = OnFinishedAction;
+      _playingCount = 0;
       
-      // An empty group finishes at once, so the callback still runs.
-      if(_playingList.Count == 0)
+      // An empty or unregistered group finishes at once, so the callback still runs.
+      if(_playingList == null || _playingList.Count == 0)
       {
         OnPlayingFinished();
         return;
@@ -51,10 +53,10 @@ namespace Valratra.Utils
 
       foreach(Tweener tweener in _playingList)
       {
-        // One count per tweener; each finish decrements it, and the callback fires when it returns
-        // to 0.
+        // One count per tweener; each finish of this group decrements it, and the callback fires
+        // when it returns to 0. A group played before it counts no more.
         _playingCount++;
-        tweener.Play(OnTweenerFinished);
+        tweener.Play(() => OnTweenerFinished(playingList));
       }
     }
     /// <summary>
@@ -78,13 +80,18 @@ namespace Valratra.Utils
     public void Reset(TweenerTags tag)
     {
       List<Tweener> tweenerList = GetTweenerList(tag);
+      if(tweenerList == null)
+        return;
       foreach(Tweener tweener in tweenerList)
       {
         tweener.ResetToFrom();
       }
     }
-    void OnTweenerFinished()
+    void OnTweenerFinished(List<Tweener> finishedList)
     {
+      if(finishedList != _playingList)
+        return;
+
       _playingCount--;
 
       if(_playingCount == 0)

@@ -45,6 +45,14 @@ namespace Valratra.Games.ZigZag
       GameManager.OnResetGame += OnResetGame;
     }
 
+    void OnDestroy()
+    {
+      GameManager.OnStartGame -= OnStartGame;
+      GameManager.OnContinueGame -= OnContinueGame;
+      GameManager.OnEndGame -= OnEndGame;
+      GameManager.OnResetGame -= OnResetGame;
+    }
+
     void Update()
     {
       if(_followingPlayer)

@@ -70,6 +70,14 @@ namespace Valratra.Games.ZigZag
             GameManager.OnResetGame += OnResetGame;
         }
 
+        private void OnDestroy()
+        {
+            GameManager.OnStartGame -= OnStartGame;
+            GameManager.OnEndGame -= OnEndGame;
+            GameManager.OnContinueGame -= OnContinueGame;
+            GameManager.OnResetGame -= OnResetGame;
+        }
+
         #region GameManager Callbacks
         private void OnStartGame()
         {

@@ -35,6 +35,14 @@ namespace Valratra.Games.ZigZag
       GameManager.OnResetGame += OnResetGame;
       InputManager.OnInputDown += OnInputDownHandler;
     }
+    void OnDestroy()
+    {
+      GameManager.OnStartGame -= OnRun;
+      GameManager.OnContinueGame -= OnRun;
+      GameManager.OnEndGame -= OnEndGame;
+      GameManager.OnResetGame -= OnResetGame;
+      InputManager.OnInputDown -= OnInputDownHandler;
+    }
     void Update()
     {
       if(!_running)

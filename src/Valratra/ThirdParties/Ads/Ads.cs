@@ -146,17 +146,15 @@ namespace Valratra.ThirdParties.Ads
         }
 
         public static void InitTest (string appId) {
-            if (instance == null) {
-                instance = new Ads ();
-            }
+            if (instance == null)
+                return;
 
             instance.Test (appId);
         }
 
         public static void HideBanner() {
-            if (instance == null) {
-                instance = new Ads ();
-            }
+            if (instance == null)
+                return;
             
 			bannerSize = Vector2.zero;
 			instance.Hide();
@@ -165,11 +163,16 @@ namespace Valratra.ThirdParties.Ads
         #endregion
 
         /// <summary>
-        /// The backend is chosen by platform once and kept for the life of the instance.
+        /// The backend is chosen by platform once and kept for the life of the instance. A platform
+        /// without one leaves the front uninitialised.
         /// </summary>
         private void InitWithAppId(string appId, AdsDelegate delegateObject) {
             if (ads == null) {
                 ads = AdsFactory.InitAdsObject ();
+                if (ads == null) {
+                    instance = null;
+                    return;
+                }
                 ads.InitWithAppId (appId, delegateObject);
             }
         }

@@ -38,11 +38,12 @@ namespace Valratra.ThirdParties.Ads
         }
 
         /// <summary>
-        /// Reloads the view created by FetchBannerAd. The zone id is ignored here, as in every Show
-        /// method of this class.
+        /// Shows again and reloads the view created by FetchBannerAd. The zone id is ignored here, as
+        /// in every Show method of this class.
         /// </summary>
         public void ShowBannerWithZoneId(string zoneId)
         {
+            bannerView.Show ();
             bannerView.LoadAd(CreateAdRequest ());
         }
 
@@ -155,17 +156,17 @@ namespace Valratra.ThirdParties.Ads
 
             interstitial.OnAdOpening += (sender, args) =>
             {
-                adsDelegate.OnShow (Ads.AdTypes.INTERSTITIAL, "Admob", string.Empty);
+                adsDelegate.OnShow (Ads.AdTypes.VIDEOINTERSTITIAL, "Admob", string.Empty);
             };
 
             interstitial.OnAdClosed += (sender, args) =>
             {
-                adsDelegate.OnClose (Ads.AdTypes.INTERSTITIAL, "Admob", string.Empty);
+                adsDelegate.OnClose (Ads.AdTypes.VIDEOINTERSTITIAL, "Admob", string.Empty);
             };
 
             interstitial.OnAdLeavingApplication += (sender, args) =>
             {
-                adsDelegate.OnClick (Ads.AdTypes.INTERSTITIAL, "Admob", string.Empty);
+                adsDelegate.OnClick (Ads.AdTypes.VIDEOINTERSTITIAL, "Admob", string.Empty);
             };
 
             // Load an interstitial ad.

@@ -105,11 +105,16 @@ namespace Valratra.ThirdParties.GameServices
         #region DYNAMIC_API
 
         /// <summary>
-        /// The backend is picked by platform once, and the delegate is handed to it here.
+        /// The backend is picked by platform once, and the delegate is handed to it here. A platform
+        /// without one leaves the front uninitialised.
         /// </summary>
         private void Init(GameServicesDelegate delegateObject) {
             if (gameServices == null) {
                 gameServices = GameServicesFactory.InitGameServicesObject ();
+                if (gameServices == null) {
+                    instance = null;
+                    return;
+                }
                 gameServices.Init (delegateObject);
             }
         }

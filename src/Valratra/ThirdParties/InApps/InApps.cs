@@ -91,6 +91,11 @@ namespace Valratra.ThirdParties.InApps {
 			if(inApps == null){						//Add product antes del Init
 				inApps = InAppsFactory.InitInAppsObject();
 			}
+			// A platform without a backend leaves the front uninitialised.
+			if(inApps == null){
+				instance = null;
+				return;
+			}
 			inApps.AddProduct (productID, inAppsType);
 		}
 
