@@ -145,7 +145,7 @@ namespace Valratra.Games.ZigZag
 
             for (int i = 0; i < _pathPoolSize; i++)
             {
-                PathElement pathElement = Instantiate(_pathElementPrefab) as PathElement;
+                PathElement pathElement = Instantiate(_pathElementPrefab);
                 pathElement.transform.SetParent(transform);
                 pathElement.Deactivate();
 
@@ -156,7 +156,7 @@ namespace Valratra.Games.ZigZag
 
             for (int i = 0; i < _treePoolSize; i++)
             {
-                GameObject tree = Instantiate(_treePrefab) as GameObject;
+                GameObject tree = Instantiate(_treePrefab);
                 tree.transform.SetParent(transform);
                 tree.gameObject.SetActive(false);
 
