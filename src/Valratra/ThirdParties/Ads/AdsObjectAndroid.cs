@@ -8,11 +8,11 @@ namespace Valratra.ThirdParties.Ads
     /// </summary>
     public class AdsObjectAndroid : AdsObject
     {
+        private BannerView bannerView;
         /// <summary>
         /// Interstitial and video interstitial share this one field and ad unit, so fetching either
         /// one replaces the other.
         /// </summary>
-        private BannerView bannerView;
         private InterstitialAd interstitial;
         private RewardBasedVideoAd rewardBasedVideo;
         private AdsDelegate adsDelegate;
